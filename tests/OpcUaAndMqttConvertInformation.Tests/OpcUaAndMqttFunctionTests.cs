@@ -62,9 +62,9 @@ namespace OpcUaAndMqttConvertInformation.Tests
         [InlineData("4x")]
         public void ModbusGroupNumbers(string FunctionCode)
         {
-            int GroupNumber = Function.FunctionToNumber(FunctionCode) * 1000000 + 12;
+            int GroupNumber = Function.FunctionToNumber(FunctionCode) * 1000000 + 999999;
             Assert.Equal(FunctionCode, Function.ModbusGroupNumberToFunction(GroupNumber));
-            Assert.Equal(12, Function.ModbusGroupNumberToFunctionGroup(GroupNumber));
+            Assert.Equal(999999, Function.ModbusGroupNumberToFunctionGroup(GroupNumber));
         }
 
         [Theory]
