@@ -11,8 +11,8 @@ namespace OpcUaAndMqttConvertInformation
         /// </summary>
         public string IOVariableID(string CommunicationFormat, string KeyNumber, string MoudleName, string VariableName, string FunctionCode)
         {
-            string FuncationWord = this.FunctionToWord(FunctionCode);
-            string result = $"M{CommunicationFormat}_No.{KeyNumber}_{MoudleName}_{FuncationWord}.{VariableName}";
+            string FunctionWord = this.FunctionToWord(FunctionCode);
+            string result = $"M{CommunicationFormat}_No.{KeyNumber}_{MoudleName}_{FunctionWord}.{VariableName}";
             return result;
         }
 
@@ -24,12 +24,12 @@ namespace OpcUaAndMqttConvertInformation
             string result = "";
             if (FunctionCode == "0x" || FunctionCode == "4x")
             {
-                string Vari = "Subscribe";
+                string Direction = "Subscribe";
                 string ComForm = $"M{CommunicationFormat}";
-                string CountingData = $"No.{index}";
+                string Key = $"No.{index}";
                 string FunctionNarrative = this.FunctionToTextNarrative(FunctionCode);
 
-                result = $"/{ComForm}_{CountingData}_{ModuleName}/{FunctionNarrative}/{VariableName}/{Vari}";
+                result = $"/{ComForm}_{Key}_{ModuleName}/{FunctionNarrative}/{VariableName}/{Direction}";
 
             }
 
@@ -42,12 +42,12 @@ namespace OpcUaAndMqttConvertInformation
         {
             string result = "";
 
-            string Vari = "Publish";
+            string Direction = "Publish";
             string ComForm = $"M{CommunicationFormat}";
-            string CountingData = $"No.{index}";
+            string Key = $"No.{index}";
             string FunctionNarrative = this.FunctionToTextNarrative(FunctionCode);
 
-            result = $"/{ComForm}_{CountingData}_{ModuleName}/{FunctionNarrative}/{VariableName}/{Vari}";
+            result = $"/{ComForm}_{Key}_{ModuleName}/{FunctionNarrative}/{VariableName}/{Direction}";
 
 
             return result;
@@ -336,10 +336,10 @@ namespace OpcUaAndMqttConvertInformation
         public string OPCUA_ScalingAndBitwise(string ScalingAndBitwise, string CommunicationFormat, string ModuleName, string VariableName, string KeyNumber, string FunctionCode)
         {
             string result = "";
-            string Protcol = $"M{CommunicationFormat}";
+            string Protocol = $"M{CommunicationFormat}";
             string Key = $"No.{KeyNumber}";
             string FunctionWord = this.FunctionToWord(FunctionCode);
-            result = $"{Protcol}_{Key}_{ModuleName}_{FunctionWord}_{ScalingAndBitwise}.{ScalingAndBitwise}_{VariableName}";
+            result = $"{Protocol}_{Key}_{ModuleName}_{FunctionWord}_{ScalingAndBitwise}.{ScalingAndBitwise}_{VariableName}";
             return result;
         }
 
@@ -351,11 +351,11 @@ namespace OpcUaAndMqttConvertInformation
             string result = "";
 
             string ComForm = $"M{CommunicationFormat}";
-            string CountingData = $"No.{index}";
-            string FunctionNarrative = this.FunctionToWord(FunctionCode);
+            string Key = $"No.{index}";
+            string FunctionWord = this.FunctionToWord(FunctionCode);
 
 
-            result = $"{ComForm}_{CountingData}_{ModuleName}_{FunctionNarrative}.{VariableName}";
+            result = $"{ComForm}_{Key}_{ModuleName}_{FunctionWord}.{VariableName}";
 
 
             return result;
@@ -368,10 +368,10 @@ namespace OpcUaAndMqttConvertInformation
         {
             string result = "";
             string ComForm = $"M{CommunicationFormat}";
-            string CountingData = $"No.{index}";
-            string FunctionNarrative = this.FunctionToWord(FunctionCode);
+            string Key = $"No.{index}";
+            string FunctionWord = this.FunctionToWord(FunctionCode);
 
-            result = $"{ComForm}_{CountingData}_{ModuleName}_{FunctionNarrative}_Bitwise.{BitwiseName}";
+            result = $"{ComForm}_{Key}_{ModuleName}_{FunctionWord}_Bitwise.{BitwiseName}";
 
             return result;
         }
