@@ -58,7 +58,7 @@ namespace OpcUaAndMqttConvertInformation
         /// </summary>
         public string FunctionCodeDataTypeAddressCombination(string FunctionWord, string DataType, int Address)
         {
-            string result = $"{FunctionWord}-{DataType}-{Address.ToString()}";
+            string result = $"{FunctionWord}-{DataType}-{Address}";
             return result;
         }
 
@@ -262,7 +262,7 @@ namespace OpcUaAndMqttConvertInformation
                     result = "1";
                     break;
                 case "ASCII":
-                    result = ("2");
+                    result = "2";
                     break;
 
             }
@@ -318,15 +318,14 @@ namespace OpcUaAndMqttConvertInformation
         /// <param name="FindSource"> 匹配之字串 </param>
         public string GetListString(List<string> Data, string FindSource)
         {
-            string GetSource = "";
+            string result = "";
             var ListingData = Data.Where(s => s.Split('$').Contains(FindSource)).ToList();
 
-            foreach (var Data2 in ListingData)
+            foreach (var Row in ListingData)
             {
-                GetSource = Data2;
+                result = Row;
             }
 
-            string result = GetSource;
             return result;
         }
 
